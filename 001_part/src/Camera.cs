@@ -3,6 +3,11 @@ using System;
 [Serializable]
 public partial class Camera : UnityEngine.MonoBehaviour
 {
+    public UnityEngine.GameObject player;
+    public int depthOffset;
+    public int yoffset;
+    public int horizontalOffset;
+
     public Camera()
     {
         depthOffset = -10;

@@ -15,6 +15,13 @@ public class AudioManager : MonoBehaviour {
 	
 	[HideInInspector]
 	public ManagedAudioPrefab audioPrefab;
+
+	public enum AudioNames{
+		Water,
+		PickupCollect,
+		Coin,
+		Earthquake
+	}
 	
 	/// <summary>
 	/// The first instance survives scene loads and becomes the singleton; later copies destroy

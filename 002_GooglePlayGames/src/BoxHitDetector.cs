@@ -16,7 +16,7 @@ public class BoxHitDetector : Platform {
 	#region platform_logic		
 	public override void DoAction (RaycastCollider collider, RaycastCharacterController character){
 		if (isActive) {
-			if (collider.direction == RaycastController.CollisionDirection.Top) {
+			if (collider.direction == RC_Direction.UP) {
 				StartCoroutine(DoHit());
 				health = character.transform.GetComponent<SimpleHealth> ();
 				BoxElement element = transform.GetComponent<BoxElement>(); //box element

@@ -29,7 +29,7 @@ public class GameController : MonoBehaviour {
 		//  Creatin Background Music
 		AudioManager.instance.CreateFileByName("BGMusic",AudioManager.instance.transform,true,GameSettings.instance.isMuted,true);
 		
-		if(GameSettings.instance.inputType == TypeOfInput.arrows)
+		if(GameSettings.instance.inputType == GameSettings.InputType.Buttons)
 		{
 			arrowControl.SetActive(true);
 			touchControl.SetActive(false);
@@ -45,7 +45,7 @@ public class GameController : MonoBehaviour {
 	{
         // This repeats every frame, so changing inputType during play swaps the controls. Exactly
         // one of the two is ever active.
-        if (GameSettings.instance.inputType == TypeOfInput.arrows)
+        if (GameSettings.instance.inputType == GameSettings.InputType.Buttons)
         {
             arrowControl.SetActive(true);
             touchControl.SetActive(false);
