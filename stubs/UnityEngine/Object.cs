@@ -134,6 +134,21 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T[] GetComponents<T>() where T : class
+		{
+			var found = new List<T>();
+			foreach (Component c in components)
+				if (c is T t && !c.destroyed) found.Add(t);
+			return found.ToArray();
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			var found = new List<T>(GetComponents<T>());
+			foreach (Transform child in transform.children) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
+			return found.ToArray();
+		}
+
 		/// <summary>Calls the named message on every enabled script of this object.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{

@@ -52,7 +52,7 @@ namespace UnityEngine
 			var found = new List<Collider>();
 			foreach (GameObject go in EngineHost.Objects)
 				foreach (Component c in go.components)
-					if (c is Collider collider && !c.destroyed && Vector3.Distance(go.transform.position, position) <= radius) found.Add(collider);
+					if (c is Collider collider && go.activeInHierarchy && Vector3.Distance(go.transform.position, position) <= radius) found.Add(collider);
 			return found.ToArray();
 		}
 	}

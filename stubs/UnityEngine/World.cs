@@ -20,14 +20,8 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get { return World.quit; } }
 
-		public static IEnumerable<GameObject> Objects
-		{
-			get
-			{
-				foreach (GameObject go in World.objects.ToArray())
-					if (go.activeInHierarchy && !go.destroyed) yield return go;
-			}
-		}
+		/// <summary>The scene's objects, active or not.</summary>
+		public static GameObject[] Objects { get { return World.objects.ToArray(); } }
 
 		public static void LoadScene(string name)
 		{
