@@ -22,9 +22,10 @@ namespace UnityEngine
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
-		/// <summary>t is clamped to 0..1.</summary>
+		/// <summary>t is clamped to 0..1; at 1 the result is b itself.</summary>
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
+			if (t >= 1f) return b;
 			t = Mathf.Clamp(t, 0f, 1f);
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}

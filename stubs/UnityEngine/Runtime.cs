@@ -28,7 +28,7 @@ namespace UnityEngine
 	/// <summary>Prints to the console; a run of identical messages is printed once, as Collapse shows it.</summary>
 	public static class Debug
 	{
-		static string lastLog, lastError;
+		internal static string lastLog, lastError;
 
 		public static void Log(object message)
 		{

@@ -84,6 +84,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Labels.Clear();
 			Gizmos.Clear();
+			Debug.lastLog = Debug.lastError = null;
 		}
 	}
 
