@@ -224,7 +224,7 @@ public class RunTests : GameTest {
 		Run("wait 0.02", "press btnFirstAid", "press btnFireAlarm");
 		Assert.Equal("1", Get<Text>("btnFirstAidLabel").text);
 		Assert.False(Get<Button>("btnFirstAid").interactable || Get<Button>("btnFireAlarm").interactable);
-		Assert.Equal(1, inventory.firstAidCount + inventory.fireAlarmCount - 1);
+		Assert.Equal(2, inventory.firstAidCount + inventory.fireAlarmCount);
 		Health.Damage(20f);
 		LevelTimer.instance.gameTime = 10f;
 		Run("wait 0.02");
