@@ -85,15 +85,10 @@ public class Host {
 	static void Contact(GameObject a, GameObject b, bool enter){
 		Collider first = a.GetComponent<Collider>(), second = b.GetComponent<Collider>();
 		if (first == null || second == null) throw new ArgumentException("both need a collider");
-		if (first.isTrigger || second.isTrigger) {
-			string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
-			a.SendMessage(message, second);
-			b.SendMessage(message, first);
-		} else {
-			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
-			a.SendMessage(message, new Collision(second));
-			b.SendMessage(message, new Collision(first));
-		}
+		bool trigger = first.isTrigger || second.isTrigger;
+		string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter" : "Exit");
+		a.SendMessage(message, trigger ? (object)second : new Collision(second));
+		b.SendMessage(message, trigger ? (object)first : new Collision(first));
 	}
 
 	static string Show(string name){

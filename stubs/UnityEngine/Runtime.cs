@@ -30,21 +30,18 @@ namespace UnityEngine
 	{
 		internal static string lastLog, lastError;
 
-		public static void Log(object message)
-		{
-			string text = message == null ? "Null" : message.ToString();
-			if (text != lastLog) Console.WriteLine(text);
-			lastLog = text;
-		}
+		public static void Log(object message) { Print(Console.Out, message, ref lastLog); }
 
-		public static void LogError(object message)
-		{
-			string text = message == null ? "Null" : message.ToString();
-			if (text != lastError) Console.Error.WriteLine(text);
-			lastError = text;
-		}
+		public static void LogError(object message) { Print(Console.Error, message, ref lastError); }
 
 		public static void LogException(Exception exception) { LogError(exception.GetType().Name + ": " + exception.Message + exception.StackTrace); }
+
+		static void Print(System.IO.TextWriter writer, object message, ref string last)
+		{
+			string text = message == null ? "Null" : message.ToString();
+			if (text != last) writer.WriteLine(text);
+			last = text;
+		}
 	}
 
 	public static class Screen
