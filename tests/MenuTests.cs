@@ -118,6 +118,21 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
+	public void A_second_visit_to_the_menu_uses_the_kept_records_and_reports_earned_achievements(){
+		WriteRecords(totalCoins: 150);
+		Environment.SetEnvironmentVariable("PLAY_GAMES_ACCOUNT", "player");
+		Start(Scenes.Game);
+		Get<SimpleHealth>("Player").Damage(1000);
+		Run("press btnMainMenu", "wait 0.04");
+		Assert.Contains("reported progress 100 of achievement YOUR_ACHIEVEMENT_ID_1", output.ToString());
+		Run("click Callendar");
+		Assert.Equal("Coins Collected: 150", Get<Text>("txtTotalCoins").text);
+		Environment.SetEnvironmentVariable("PLAY_GAMES_ACCOUNT", null);
+		Run("click PC");
+		Assert.Equal(0, Menu.GetInteger("Menu"));
+	}
+
+	[Fact]
 	public void Settings_panel_fills_in_tries_the_sounds_and_saves(){
 		Start(Scenes.MainMenu);
 		Run("press btnSettings");

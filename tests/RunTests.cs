@@ -311,9 +311,22 @@ public class RunTests : GameTest {
 		Run("press btnRestart", "wait 0.02");
 		Assert.True(player == null && Go("Player") != null);
 		Assert.Equal(1f, Time.timeScale);
+		Run("wait 3");
+		Assert.InRange(LevelTimer.instance.elapsedTime, 2.9f, 3f);
+		Assert.Equal(-1.7f, Go("FloorFire").transform.position.y, 1);
+		Assert.Contains(EngineHost.Objects, o => o.name.EndsWith("(Clone)"));
 		Run("press btnPause", "press btnExit", "press btnExitYes", "wait 0.02");
 		Assert.Equal(Scenes.MainMenu, Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void A_second_run_from_the_menu_starts_fresh_and_nothing_of_a_run_goes_on_in_the_menu(){
+		Start(Scenes.Game);
+		Run("press btnPause", "press btnExit", "press btnExitYes", "wait 0.02");
+		Assert.DoesNotContain(EngineHost.Objects, o => o.name == "LevelTimer" || o.name == "SpawnManager" || o.name == "FloorFire");
+		Run("click Panel", "wait 8.1");
+		Assert.InRange(LevelTimer.instance.elapsedTime, 0f, 0.2f);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Single persistent fire whose height follows its damage, which grows with game time.
+/// Single fire whose height follows its damage, which grows with game time.
 /// </summary>
 public class FloorFire : MonoBehaviour {
 
@@ -16,7 +16,6 @@ public class FloorFire : MonoBehaviour {
 
 	void Awake (){
 		if(instance == null){
-			DontDestroyOnLoad(this.gameObject);
 			
 			instance = this;
 		}

@@ -237,6 +237,8 @@ public class GUIElements : MonoBehaviour {
 
 	void Start(){
 		animator = GameObject.Find ("Scene").GetComponent<Animator> ();
+		// A later scene's own PlayServices destroys itself, so the kept instance is used.
+		playServices = PlayServices.instance;
 	}
 
 	void Update(){

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Persistent singleton counting level time; elapsedTime drives the score and cooldowns, while
+/// Singleton counting the level's time; elapsedTime drives the score and cooldowns, while
 /// gameTime drives fire growth and can be reset alone.
 /// </summary>
 public class LevelTimer : MonoBehaviour
@@ -16,7 +16,6 @@ public class LevelTimer : MonoBehaviour
  
 		void Awake (){		
 		if(instance == null){
-			DontDestroyOnLoad(this.gameObject);
 			instance = this;
 		}
 		else if(instance != this){
@@ -29,8 +28,7 @@ public class LevelTimer : MonoBehaviour
 
 	void Update ()
 	{	
-		// The text is looked up again each frame because the persistent timer can outlive the
-		// scene that owned the label.
+		// The text is looked up again while Awake has not found it.
 		if (!timerText)
 			timerText = GameObject.Find ("txtTimer").GetComponent<UnityEngine.UI.Text> ();
 			if (!isPaused) {

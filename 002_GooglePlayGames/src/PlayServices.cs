@@ -63,6 +63,8 @@ public class PlayServices : MonoBehaviour {
 			LoadData ();
 		}
 		else if(instance != this){
+			// The kept instance takes this scene's menu, which this copy's Start would have found.
+			instance.Start ();
 			Destroy (this.gameObject);
 		}
 
@@ -128,27 +130,27 @@ public class PlayServices : MonoBehaviour {
 
 		// Each achievement is reported at 100 when earned and 0 otherwise; the flags are not
 		// saved, so they start false at each launch until recalculated.
-		if (coinAchievements1) {
+		if (instance.coinAchievements1) {
 			Social.ReportProgress (coinAchievements1GUID, 100.0f, (bool success) => {});
 		} else {
 			Social.ReportProgress (coinAchievements1GUID, 0.0f, (bool success) => {});
 		}
-		if (coinAchievements2) {
+		if (instance.coinAchievements2) {
 			Social.ReportProgress (coinAchievements2GUID, 100.0f, (bool success) => {});
 		} else {
 			Social.ReportProgress (coinAchievements2GUID, 0.0f, (bool success) => {});
 		}
-		if (coinAchievements3) {
+		if (instance.coinAchievements3) {
 			Social.ReportProgress (coinAchievements3GUID, 100.0f, (bool success) => {});
 		} else {
 						Social.ReportProgress (coinAchievements3GUID, 0.0f, (bool success) => {});
 				}
-		if (coinAchievements4) {
+		if (instance.coinAchievements4) {
 						Social.ReportProgress (coinAchievements4GUID, 100.0f, (bool success) => {});
 				} else {
 						Social.ReportProgress (coinAchievements4GUID, 0.0f, (bool success) => {});
 				}
-		if (timeAchievements5) {
+		if (instance.timeAchievements5) {
 						Social.ReportProgress (timeAchievements5GUID, 100.0f, (bool success) => {});
 				} else {
 						Social.ReportProgress (timeAchievements5GUID, 0.0f, (bool success) => {});

@@ -54,11 +54,10 @@ public class SpawnManager : MonoBehaviour {
     private void Start()
     {
 
-        // The first manager survives scene loads. Any later copy destroys itself, though the rest
-        // of Start still runs for it this frame.
+        // Each level has its own manager. Any second copy destroys itself, though the rest of
+        // Start still runs for it this frame.
         if (instance == null)
         {                                               //If there is no instance 
-            DontDestroyOnLoad(gameObject);              //Lock the instance on first load
             instance = this;                            //Set the instance to the current prefab
         }
         else if (instance != this)
@@ -121,8 +120,7 @@ public class SpawnManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The pause check runs once per spawn. Once the loop ends, nothing in this class starts the
-	/// coroutine again.
+	/// The pause check runs once per spawn; the loop ends when a restart pauses the level's timer.
 	/// </summary>
 	private IEnumerator SpawnObject(){				//Spawn object coroutine
 
