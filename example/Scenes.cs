@@ -105,7 +105,7 @@ public static class Scenes {
 		GameObject player = Obj("Player");
 		player.tag = "Player";
 		player.AddComponent<Collider>();
-		player.AddComponent<SimpleHealth>();
+		SimpleHealth playerHealth = player.AddComponent<SimpleHealth>();
 		Inventory inventory = player.AddComponent<Inventory>();
 		Scorer scorer = player.AddComponent<Scorer>();
 		TouchController touch = player.AddComponent<TouchController>();
@@ -191,6 +191,7 @@ public static class Scenes {
 		earthquake.guiImage = Obj("imgEarthquake", quake.transform).AddComponent<Image>();
 		quake.onClick.AddListener(() => gui.ActivateEarthQuake(earthquake));
 		Slider health = Obj("sldHealth", canvas).AddComponent<Slider>();
+		playerHealth.healthSlider = health;
 		Label("lblHealth", health.transform);
 		health.onValueChanged.AddListener(value => gui.HealthSliderChanged(health));
 

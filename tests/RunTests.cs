@@ -149,6 +149,10 @@ public class RunTests : GameTest {
 		Assert.Equal(85f, Health.health, 3);
 		Run("leave Far Player", "wait 0.1");
 		Assert.Equal(85f, Health.health, 3);
+		Run("touch Far Player");
+		far.GetComponent<BoxElement>().boxHealth = 0f;
+		Run("wait 0.1");
+		Assert.Equal(83f, Health.health, 3);
 	}
 
 	[Fact]
@@ -175,8 +179,9 @@ public class RunTests : GameTest {
 		Start(Scenes.Game);
 		SimpleHealth health = Health;
 		health.Damage(30f);
+		Assert.Equal("70", Get<Text>("lblHealth").text);
 		health.Heal(50f);
-		Assert.Equal(100f, health.health);
+		Assert.Equal(100f, Get<Slider>("sldHealth").value);
 		Run("touch Player FloorFire", "wait 1");
 		Assert.Equal(95f, health.health, 3);
 		Run("leave Player FloorFire");
@@ -184,6 +189,7 @@ public class RunTests : GameTest {
 		health.boxDamage = 2f;
 		Run("wait 1");
 		Assert.Equal(-1f, health.health, 3);
+		Assert.Equal(0f, Get<Slider>("sldHealth").value);
 		Assert.NotNull(Go("panEndGame"));
 		Assert.Equal(0f, Time.timeScale);
 		float survived = PlayServices.instance.totalDurration;

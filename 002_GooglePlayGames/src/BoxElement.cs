@@ -117,6 +117,7 @@ class BoxElement : MonoBehaviour {
 				element = collision.gameObject.GetComponentInParent<SimpleHealth>();
 				element.isBurningBox = false;
 				element.boxDamage = Mathf.Clamp(element.boxDamage - boxFireDamage, 0, 2);
+				element = null;
 			}
 		}
 	}
@@ -125,6 +126,13 @@ class BoxElement : MonoBehaviour {
 
 		// The poof effect is spawned before Destroy because the box's position is needed for it.
 		Instantiate (poof, transform.position, Quaternion.Euler(Vector3.zero));
+
+		// A burning box that goes while it touches the player stops burning it, as if they parted.
+		if (element != null) {
+			element.isBurningBox = false;
+			element.boxDamage = Mathf.Clamp(element.boxDamage - boxFireDamage, 0, 2);
+			element = null;
+		}
 		
 		if (boxType == BoxTypes.Exploding) {
 						Explode ();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Player health: the floor fire and burning boxes take from it every physics step, and the round
-/// ends when it reaches zero.
+/// ends when it reaches zero. The health bar shows it.
 /// </summary>
 public class SimpleHealth : MonoBehaviour {
 
@@ -13,7 +13,13 @@ public class SimpleHealth : MonoBehaviour {
 	public bool isBurningBox;
 	public float boxDamage;
 
+	public UnityEngine.UI.Slider healthSlider;
+
 	private bool isDead = false;
+
+	void Start(){
+		ShowHealth();
+	}
 
 	void FixedUpdate(){
 		if (isBurning) {
@@ -26,6 +32,7 @@ public class SimpleHealth : MonoBehaviour {
 
 	public void Damage(float damageAmount){
 		health -= damageAmount;
+		ShowHealth();
 		if (health <= 0 && !isDead) {
 			isDead = true;
 			GetComponent<Scorer>().EndRound();
@@ -34,5 +41,11 @@ public class SimpleHealth : MonoBehaviour {
 
 	public void Heal(float healAmount){
 		health = Mathf.Clamp(health + healAmount, 0, maxHealth);
+		ShowHealth();
+	}
+
+	void ShowHealth(){
+		// The bar stops at empty, while health itself may fall below zero.
+		healthSlider.value = Mathf.Clamp(health, 0, maxHealth);
 	}
 }
