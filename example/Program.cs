@@ -79,12 +79,14 @@ public class Host {
 		} catch (Exception e) {
 			output.WriteLine("cannot run '" + line + "': " + e.Message);
 		}
+		EngineHost.PrintSounds();
 	}
 
 	/// <summary>Trigger messages when either collider is a trigger, else collision messages, to both objects.</summary>
 	static void Contact(GameObject a, GameObject b, bool enter){
 		Collider first = a.GetComponent<Collider>(), second = b.GetComponent<Collider>();
 		if (first == null || second == null) throw new ArgumentException("both need a collider");
+		EngineHost.StartDue();
 		bool trigger = first.isTrigger || second.isTrigger;
 		string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter" : "Exit");
 		a.SendMessage(message, trigger ? (object)second : new Collision(second));

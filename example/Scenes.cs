@@ -118,7 +118,7 @@ public static class Scenes {
 		Obj("BackCamera").AddComponent<Camera>().player = player;
 		Obj("FPS").AddComponent<FPSDisplay>();
 
-		GameObject spawner = Obj("SpawnManager");
+		GameObject spawner = Obj("SpawnManager", null, 0, 26);
 		SpawnManager spawnManager = spawner.AddComponent<SpawnManager>();
 		spawnManager.boxPrefab = spawner.AddComponent<BoxesPrefab>();
 		spawnManager.levelLeftBound = -8f;
@@ -241,7 +241,8 @@ public static class Scenes {
 	static GameObject Settings(GUIElements gui, Transform canvas){
 		GameObject panel = Obj("panSettings", canvas);
 		Toggle input = Obj("togInput", panel.transform).AddComponent<Toggle>();
-		Label("lblInput", input.transform);
+		input.isOn = true;
+		Label("lblInput", input.transform).text = "Buttons";
 		input.onValueChanged.AddListener(on => gui.ToggleInputChanged(input));
 		Slider music = Obj("sldMusic", panel.transform).AddComponent<Slider>();
 		Label("lblMusic", music.transform);

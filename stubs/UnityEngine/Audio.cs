@@ -1,5 +1,4 @@
-// Stand-in for Unity's audio: nothing is heard; starting a sound prints what a player would hear.
-using System;
+// Stand-in for Unity's audio: nothing is heard; a sound started prints what a player hears at the end of that frame.
 using System.Globalization;
 
 namespace UnityEngine
@@ -26,8 +25,13 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = true;
-			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "sound: {0}, volume {1:0.##}{2}{3}",
-				clip == null ? "none" : clip.name, volume, loop ? ", loop" : "", mute ? ", muted" : ""));
+			if (!World.soundsStarted.Contains(this)) World.soundsStarted.Add(this);
+		}
+
+		internal string Heard()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "sound: {0}, volume {1:0.##}{2}{3}",
+				clip == null ? "none" : clip.name, volume, loop ? ", loop" : "", mute ? ", muted" : "");
 		}
 
 		public void Pause() { isPlaying = false; }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: the scene, the frame order, Invoke, coroutines and LoadLevel.
-// EngineHost holds the few hooks a host needs (build a scene, run a frame, empty the world, prefabs).
+// EngineHost holds the few hooks a host needs (build a scene, run a frame, due Starts, the sounds heard, empty the world, prefabs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,15 +36,29 @@ namespace UnityEngine
 			foreach (Transform child in root.transform.children) Prefab(child.gameObject);
 		}
 
-		/// <summary>One frame of step seconds: Start, FixedUpdate, Update, Invokes and coroutines, LateUpdate, OnGUI, destroys, LoadLevel.</summary>
+		/// <summary>Runs Start where due, as Unity does before a script's first physics message or Update.</summary>
+		public static void StartDue()
+		{
+			foreach (MonoBehaviour mb in World.Live())
+				if (!mb.started) { mb.started = true; World.Send(mb, "Start", null); }
+		}
+
+		/// <summary>Prints the sounds started since the last print that still play, as they are heard now.</summary>
+		public static void PrintSounds()
+		{
+			foreach (AudioSource sound in World.soundsStarted)
+				if (sound.isPlaying) Console.WriteLine(sound.Heard());
+			World.soundsStarted.Clear();
+		}
+
+		/// <summary>One frame of step seconds: Start, FixedUpdate, Update, Invokes and coroutines, LateUpdate, OnGUI, the sounds heard, destroys, LoadLevel.</summary>
 		public static void Frame(float step)
 		{
 			World.frameCount++;
 			Time.deltaTime = step * Time.timeScale;
 			World.now += Time.deltaTime;
 			Time.time = (float)World.now;
-			foreach (MonoBehaviour mb in World.Live())
-				if (!mb.started) { mb.started = true; World.Send(mb, "Start", null); }
+			StartDue();
 			if (Time.timeScale > 0)
 			{
 				World.fixedTime += Time.deltaTime;
@@ -66,6 +80,7 @@ namespace UnityEngine
 			World.Broadcast("LateUpdate");
 			Labels.Clear();
 			World.Broadcast("OnGUI");
+			PrintSounds();
 			World.DestroyQueued();
 			World.LoadPending();
 		}
@@ -77,6 +92,7 @@ namespace UnityEngine
 			World.objects.Clear();
 			World.scheduled.Clear();
 			World.destroyQueue.Clear();
+			World.soundsStarted.Clear();
 			World.pendingLevel = null;
 			World.quit = false;
 			World.now = World.fixedTime = 0;
@@ -102,6 +118,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static readonly List<Scheduled> scheduled = new List<Scheduled>();
+		internal static readonly List<AudioSource> soundsStarted = new List<AudioSource>();
 		internal static bool building;
 		internal static bool quit;
 		internal static string pendingLevel;
