@@ -115,11 +115,16 @@ class BoxElement : MonoBehaviour {
 		if(collision.gameObject.tag == "Player"){
 			if(boxOnFire){
 				element = collision.gameObject.GetComponentInParent<SimpleHealth>();
-				element.isBurningBox = false;
-				element.boxDamage = Mathf.Clamp(element.boxDamage - boxFireDamage, 0, 2);
-				element = null;
+				StopBurning();
 			}
 		}
+	}
+
+	/// <summary>Takes back the fire damage this box added to the player it touched.</summary>
+	void StopBurning(){
+		element.isBurningBox = false;
+		element.boxDamage = Mathf.Clamp(element.boxDamage - boxFireDamage, 0, 2);
+		element = null;
 	}
 
 	public void DestoryBox(){
@@ -129,9 +134,7 @@ class BoxElement : MonoBehaviour {
 
 		// A burning box that goes while it touches the player stops burning it, as if they parted.
 		if (element != null) {
-			element.isBurningBox = false;
-			element.boxDamage = Mathf.Clamp(element.boxDamage - boxFireDamage, 0, 2);
-			element = null;
+			StopBurning();
 		}
 		
 		if (boxType == BoxTypes.Exploding) {
