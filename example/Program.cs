@@ -39,11 +39,12 @@ public class Host {
 		EngineHost.LoadScene(Scenes.Intro);
 	}
 
-	/// <summary>Runs one command; a line it cannot run is reported and skipped.</summary>
+	/// <summary>Runs one command after the Starts that are due; a line it cannot run is reported and skipped.</summary>
 	public void Run(string line){
 		string[] word = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (word.Length == 0 || word[0].StartsWith("#")) return;
 		try {
+			EngineHost.StartDue();
 			switch (word[0]) {
 			case "wait":
 				for (int i = (int)Math.Round(Number(word[1]) / Step); i > 0 && !EngineHost.QuitRequested; i--) EngineHost.Frame(Step);
@@ -86,7 +87,6 @@ public class Host {
 	static void Contact(GameObject a, GameObject b, bool enter){
 		Collider first = a.GetComponent<Collider>(), second = b.GetComponent<Collider>();
 		if (first == null || second == null) throw new ArgumentException("both need a collider");
-		EngineHost.StartDue();
 		bool trigger = first.isTrigger || second.isTrigger;
 		string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter" : "Exit");
 		a.SendMessage(message, trigger ? (object)second : new Collision(second));
