@@ -66,6 +66,9 @@ public class PartsTests : GameTest {
 		Assert.True(Sound("Crickets"));
 		Run("wait 0.2");
 		Assert.False(Sound("Crickets"));
+		audio.CreateFileByName("Fly", audio.transform, true, false, true);
+		audio.StopAndDeleteAll();
+		Assert.False(Go("Fly").audio.isPlaying);
 		GameSettings.instance.sfxVolume = 0.25f;
 		GameSettings.instance.gameVolume = 0.5f;
 		Assert.Equal(0.25f, audio.GetVolumeByType(audio.GetPrefabAudio("Ugh")));

@@ -61,6 +61,10 @@ public class RunTests : GameTest {
 			Assert.InRange(go.transform.position.x, -8f, 8f);
 			Assert.InRange(go.transform.position.y, spawner.position.y - 10f, spawner.position.y + 10f);
 		}
+		// The wood rate ramps from 25 by 0.025 a second, so about a quarter of the boxes are wood.
+		LevelTimer.instance.elapsedTime = 21f;
+		List<string> boxes = Spawned(40f).FindAll(name => name.Contains("Box"));
+		Assert.InRange(boxes.Count(name => name.StartsWith("Wood")) / (float)boxes.Count, 0.15f, 0.4f);
 	}
 
 	[Theory]

@@ -131,6 +131,7 @@ public class AudioManager : MonoBehaviour {
 
 	public void StopAndDeleteAll(){
 		foreach (GameObject aud in activeAudio) {
+			Stop(aud);
 			Delete(aud);
 		}
 	}

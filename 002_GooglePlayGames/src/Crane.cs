@@ -27,9 +27,9 @@ public class Crane : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Exact float comparison relies on Lerp reaching the target once fracJourney hits 1, which
-		// it does because Lerp clamps t to 1.
-		if (currentPosition.x == targetPosition.x && currentPosition.y == targetPosition.y) {
+		// currentPosition is the leg's start; the exact comparison holds once the last step lands
+		// on the target.
+		if (transform.position.x == targetPosition.x && transform.position.y == targetPosition.y) {
 			currentPosition = transform.position;
 			targetPosition = GetNewDirection (currentPosition);
 			startTime = Time.time;
@@ -40,9 +40,9 @@ public class Crane : MonoBehaviour {
 			// reaches 1 after 2 seconds.
 			float distCovered = (Time.time - startTime) * speed;
 			float fracJourney = distCovered / journeyLength;
-			currentPosition = Vector3.Lerp(currentPosition, targetPosition, fracJourney);
-			
-			transform.position = currentPosition;
+			// Lerp from the leg's start moves at the constant speed; a start plus the whole leg can
+			// miss the target by a rounding step, so the last step lands on the target itself.
+			transform.position = fracJourney < 1 ? Vector3.Lerp(currentPosition, targetPosition, fracJourney) : targetPosition;
 		}
 	}
 	/// <summary>

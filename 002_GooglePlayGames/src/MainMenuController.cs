@@ -145,8 +145,10 @@ public class MainMenuController : MonoBehaviour {
 			securityGuardAnimator.SetInteger ("AnimationState", 3);
 		}
 
-		// Clearing the flag lets Update begin a new idle cycle after the fall.
-		isRunning = false;	
+		// The idle cycle ends with the fall: no waiting gag resets the fall, and Update begins no
+		// new cycle.
+		StopAllCoroutines ();
+		isRunning = true;	
 
 		// Order matters: shake at 1 s, swap colliders at 1.5 s so the box drops onto the ground,
 		// and the hero appears at 3 s.

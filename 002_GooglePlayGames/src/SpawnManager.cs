@@ -54,8 +54,7 @@ public class SpawnManager : MonoBehaviour {
     private void Start()
     {
 
-        // Each level has its own manager. Any second copy destroys itself, though the rest of
-        // Start still runs for it this frame.
+        // Each level has its own manager. Any second copy destroys itself and spawns nothing.
         if (instance == null)
         {                                               //If there is no instance 
             instance = this;                            //Set the instance to the current prefab
@@ -63,6 +62,7 @@ public class SpawnManager : MonoBehaviour {
         else if (instance != this)
         {                                               //if the instance is not this object
             Destroy(gameObject);                        //Destory this object
+            return;
         }
 
         if (!cameraObject)                              //If there is no camera assigned
@@ -75,14 +75,12 @@ public class SpawnManager : MonoBehaviour {
             Debug.LogError("Please asssign the box prefab from the Resources Folder");
         }
 
-        // The coroutine runs up to its first yield right here, so the first object is picked
-        // before the rates below are set.
-        StartCoroutine(SpawnObject());
-
         coinSpawn = coinSpawnMax;
         pickupSpawn = pickupSpawnMax;               //Setting our spawn rates to their default values - We do this because our multiplyer spawn rates increase with the difficulty
         woodenSpawn = woodenSpawnMin;
         fireSpawn = fireSpawnMin;
+
+        StartCoroutine(SpawnObject());
     }
 
     private void Update()
@@ -90,24 +88,23 @@ public class SpawnManager : MonoBehaviour {
 		if (cameraObject != null) {
 			transform.position = new Vector3 (transform.position.x, cameraObject.transform.position.y + spawnCameraOffset, transform.position.z);	//We update the spawner every frame to be the camera height plus the spawn offset - This is so it does not spawn any object on screen
 		}
-        // These rates grow every frame by elapsedTime times the multiplier, so they reach their
-        // limits within frames, not seconds. At 60 s the coin rate drops 0.3 per frame, going from
-        // 15 to 10 in about 17 frames.
+        // Each rate is its default plus elapsedTime times the multiplier, so it ramps with the
+        // run. At 60 s the coin rate is 15 - 0.3 = 14.7, and it reaches 10 at 1000 s.
         if (LevelTimer.instance.elapsedTime >= pickupIntroTime) {
-            coinSpawn = Mathf.Clamp (coinSpawn + (LevelTimer.instance.elapsedTime * coinSpawnMultiplyer), coinSpawnMin, coinSpawnMax);
-            pickupSpawn = Mathf.Clamp (pickupSpawn + (LevelTimer.instance.elapsedTime * pickupSpawnMultiplyer), pickupSpawnMin, pickupSpawnMax);
+            coinSpawn = Mathf.Clamp (coinSpawnMax + (LevelTimer.instance.elapsedTime * coinSpawnMultiplyer), coinSpawnMin, coinSpawnMax);
+            pickupSpawn = Mathf.Clamp (pickupSpawnMax + (LevelTimer.instance.elapsedTime * pickupSpawnMultiplyer), pickupSpawnMin, pickupSpawnMax);
             //We let the coin and pickup spawn rates stay at the default values until pickupIntroTime
             //Otherwise we clamp them between their min and max values based on our elapsedTime
         }
         if (LevelTimer.instance.elapsedTime >= woodIntroTime) {
-            // At 20 s the wooden rate grows 0.5 per frame, going from 25 to 45 in 40 frames.
-            woodenSpawn = Mathf.Clamp (woodenSpawn + (LevelTimer.instance.elapsedTime * woodenSpawnMultiplyer), woodenSpawnMin, woodenSpawnMax);
+            // At 20 s the wooden rate is 25 + 0.5 = 25.5, and it reaches 45 at 800 s.
+            woodenSpawn = Mathf.Clamp (woodenSpawnMin + (LevelTimer.instance.elapsedTime * woodenSpawnMultiplyer), woodenSpawnMin, woodenSpawnMax);
         }       //We let the wooden spawn rate stay at the default value until we reach our woodIntroTime
         //Otherwise we clamp it between its min and max values based on our elapsed time
 
         if (LevelTimer.instance.elapsedTime >= fireBoxIntroTime) {
-            // At 40 s this adds 2 per frame, so it reaches the 15 cap in 8 frames.
-            fireSpawn = Mathf.Clamp (fireSpawn + (LevelTimer.instance.elapsedTime * fireSpawnMultiplyer), fireSpawnMin, fireSpawnMax);
+            // At 40 s this is 2, and it reaches the 15 cap at 300 s, as GetOnFire's chance does.
+            fireSpawn = Mathf.Clamp (fireSpawnMin + (LevelTimer.instance.elapsedTime * fireSpawnMultiplyer), fireSpawnMin, fireSpawnMax);
         }       //We let the fire spawn stay at the min value until we reach our fireBoxIntroTime
         //Otherwise we clamp it between its min and max values based on our elapsed time
     }

@@ -211,6 +211,12 @@ namespace UnityEngine
 			return new Coroutine();
 		}
 
+		/// <summary>Drops this script's coroutines; its Invokes stay.</summary>
+		public void StopAllCoroutines()
+		{
+			World.scheduled.RemoveAll(item => item.owner == this && item.routine != null);
+		}
+
 		public void Invoke(string methodName, float time)
 		{
 			World.scheduled.Add(new World.Scheduled { owner = this, method = methodName, due = World.now + time, frame = World.frameCount });
