@@ -16,24 +16,18 @@ public partial class Camera : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        int zpos = depthOffset;
         // Vector3 is a struct, so each axis is set on a copy and written back; assigning to
         // transform.position.z directly does not compile.
         UnityEngine.Vector3 pos = transform.position;
-        var newz = zpos;
-        pos.z = newz;
+        pos.z = depthOffset;
         transform.position = pos;
         // Recomputed every frame, so the camera always sits yoffset above the player with no
         // smoothing or lag.
-        float interpos = (player.transform.position.y + yoffset);
         UnityEngine.Vector3 cpos = transform.position;
-        var newy = interpos;
-        cpos.y = newy;
+        cpos.y = player.transform.position.y + yoffset;
         transform.position = cpos;
-        int newxpos = horizontalOffset;
         UnityEngine.Vector3 xpos = transform.position;
-        var newx = newxpos;
-        xpos.x = newx;
+        xpos.x = horizontalOffset;
         transform.position = xpos;
     }
 
