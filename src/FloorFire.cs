@@ -36,20 +36,17 @@ public class FloorFire : MonoBehaviour {
 
 	public void OnTriggerEnter(Collider other){
 		if (other.gameObject.tag == "Box") {
-			BoxElement be = other.GetComponent<BoxElement> ();
-			be.isBoxBurning = true;
+			other.GetComponent<BoxElement> ().isBoxBurning = true;
 		} else if(other.gameObject.tag == "Player"){
 			// Searched in parents because the collider hit may sit on a child of the object
 			// holding SimpleHealth.
-			SimpleHealth temp = other.GetComponentInParent<SimpleHealth>();
-			temp.isBurning = true;
+			other.GetComponentInParent<SimpleHealth>().isBurning = true;
 		}
 	}
 
 	public void OnTriggerExit(Collider other){
 		if(other.gameObject.tag == "Player"){
-			SimpleHealth temp = other.GetComponentInParent<SimpleHealth>();
-			temp.isBurning = false;
+			other.GetComponentInParent<SimpleHealth>().isBurning = false;
 		}
 	}
 
