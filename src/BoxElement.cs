@@ -38,7 +38,7 @@ class BoxElement : MonoBehaviour {
 	Transform boxElement;
 	public GameObject poof;
 
-	SimpleHealth element;
+	SimpleHealth playerHealth;
 
 	public BoxElement(){
 		boxHealth = 25f;
@@ -102,11 +102,11 @@ class BoxElement : MonoBehaviour {
 	void OnCollisionEnter(Collision collision) {
 		if(collision.gameObject.tag == "Player"){
 			if(boxOnFire){
-				element = collision.gameObject.GetComponentInParent<SimpleHealth>();
-				element.isBurningBox = true;
+				playerHealth = collision.gameObject.GetComponentInParent<SimpleHealth>();
+				playerHealth.isBurningBox = true;
 				// Each burning box the player touches adds its fire damage, capped at 2; the exit
 				// handler subtracts the same amount.
-				element.boxDamage = Mathf.Clamp(element.boxDamage + boxFireDamage, 0, 2);
+				playerHealth.boxDamage = Mathf.Clamp(playerHealth.boxDamage + boxFireDamage, 0, 2);
 			}
 		}
 	}
@@ -114,7 +114,7 @@ class BoxElement : MonoBehaviour {
 	void OnCollisionExit(Collision collision) {
 		if(collision.gameObject.tag == "Player"){
 			if(boxOnFire){
-				element = collision.gameObject.GetComponentInParent<SimpleHealth>();
+				playerHealth = collision.gameObject.GetComponentInParent<SimpleHealth>();
 				StopBurning();
 			}
 		}
@@ -122,9 +122,9 @@ class BoxElement : MonoBehaviour {
 
 	/// <summary>Takes back the fire damage this box added to the player it touched.</summary>
 	void StopBurning(){
-		element.isBurningBox = false;
-		element.boxDamage = Mathf.Clamp(element.boxDamage - boxFireDamage, 0, 2);
-		element = null;
+		playerHealth.isBurningBox = false;
+		playerHealth.boxDamage = Mathf.Clamp(playerHealth.boxDamage - boxFireDamage, 0, 2);
+		playerHealth = null;
 	}
 
 	public void DestoryBox(){
@@ -133,7 +133,7 @@ class BoxElement : MonoBehaviour {
 		Instantiate (poof, transform.position, Quaternion.Euler(Vector3.zero));
 
 		// A burning box that goes while it touches the player stops burning it, as if they parted.
-		if (element != null) {
+		if (playerHealth != null) {
 			StopBurning();
 		}
 		
@@ -153,8 +153,8 @@ class BoxElement : MonoBehaviour {
 			// Each player collider in range deals 5 damage, so a player with several colliders
 			// inside the radius takes it more than once.
 			if(hit.gameObject.tag == "Player"){
-				element = hit.gameObject.GetComponentInParent<SimpleHealth>();
-				element.Damage(5f);
+				playerHealth = hit.gameObject.GetComponentInParent<SimpleHealth>();
+				playerHealth.Damage(5f);
 				AudioManager.instance.CreateFileByName("Ugh", AudioManager.instance.transform, false, GameSettings.instance.isMuted, true);
 			}
 		}

@@ -90,9 +90,9 @@ public class GUIElements : MonoBehaviour {
 		AudioManager.instance.DeleteSoundByNameNow ("MusicTest");
 	}	
 	//ToggleInputChanged
-	public void ToggleInputChanged(Toggle temp){
-		Text text = temp.GetComponentInChildren<Text> ();
-		if (temp.isOn) {
+	public void ToggleInputChanged(Toggle inputToggle){
+		Text text = inputToggle.GetComponentInChildren<Text> ();
+		if (inputToggle.isOn) {
 			text.text = "Buttons";
 			GameSettings.instance.inputType = GameSettings.InputType.Buttons;
 		} else {

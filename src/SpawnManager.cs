@@ -174,15 +174,15 @@ public class SpawnManager : MonoBehaviour {
 
                     //We will get a reference to handle the boxes of fire and box type - Box types - Wood is harder to break than cardboard - Where as Explosive boxes will play a death animation and cause damage/death
 
-                    BoxElement se = spawn.GetComponent<BoxElement>();
+                    BoxElement boxElement = spawn.GetComponent<BoxElement>();
                     // This sets the flag on the prefab itself before Instantiate. The copy
                     // inherits it, and the prefab keeps it for later spawns.
                     if (LevelTimer.instance.elapsedTime > fireBoxIntroTime) {
 
-                        se.boxOnFire = GetOnFire();
+                        boxElement.boxOnFire = GetOnFire();
 
                     }else{
-                        se.boxOnFire = false;
+                        boxElement.boxOnFire = false;
                     }					                                                                            //We instntianted for the first time so we can set its Box type and if it is on fire
 
                     break;
@@ -218,20 +218,20 @@ public class SpawnManager : MonoBehaviour {
 
         // The roll is 0 to 99 and the <= tests are inclusive, so a coinSpawn of 15 matches 16
         // values.
-        float temp = GetRandomNumber();                                                                             //Get our random number e between 0 and 100
+        float roll = GetRandomNumber();                                                                             //Get our random number e between 0 and 100
 
         // This uses <= while Update uses >=, so at exactly pickupIntroTime the rates start moving
         // but pickups are not yet chosen.
         if (LevelTimer.instance.elapsedTime <= pickupIntroTime) {                                                   //If our elapsedTime is less than the pickupIntroTime we will return either a coin spawn or a box spawn
-            if (temp <= coinSpawn) {
+            if (roll <= coinSpawn) {
                 return SpawnType.Coin;
             }
             return SpawnType.Box;                                                                                   //Otherwise we return a box default spawn
         }
 
-        if (temp <= coinSpawn) {
+        if (roll <= coinSpawn) {
             return SpawnType.Coin;
-        } else if (temp > coinSpawn && temp <= (coinSpawn + pickupSpawn)) {                                         //Beyond the pickup intro, we will also check if the number is between coinSpawn + pickupSpawn and if it is return that spawn          
+        } else if (roll > coinSpawn && roll <= (coinSpawn + pickupSpawn)) {                                         //Beyond the pickup intro, we will also check if the number is between coinSpawn + pickupSpawn and if it is return that spawn          
             return SpawnType.Pickup;
         }
 
@@ -240,14 +240,14 @@ public class SpawnManager : MonoBehaviour {
 
     private BoxElement.BoxTypes GetBoxType() {
 
-        float temp = GetRandomNumber();                                                                             //Get our random number
+        float roll = GetRandomNumber();                                                                             //Get our random number
 
         if (LevelTimer.instance.elapsedTime <= woodIntroTime && LevelTimer.instance.elapsedTime <= explosiveIntroTime) {        //If our elapsedtime is still less than our introTimes
             return BoxElement.BoxTypes.Cardboard;																		    //Just return Box.Cardboard box
         } else if (LevelTimer.instance.elapsedTime > woodIntroTime && LevelTimer.instance.elapsedTime <= explosiveIntroTime) { //we will return either a wooden box or a cardboard box
 
-            float temp2 = GetRandomNumber();
-            if (temp2 <= woodenSpawn) {
+            float secondRoll = GetRandomNumber();
+            if (secondRoll <= woodenSpawn) {
                 return BoxElement.BoxTypes.Wood;
             } else {
                 return BoxElement.BoxTypes.Cardboard;
@@ -256,8 +256,8 @@ public class SpawnManager : MonoBehaviour {
         } else if (LevelTimer.instance.elapsedTime <= woodIntroTime && LevelTimer.instance.elapsedTime > explosiveIntroTime) {
 
             // Reached only when woodIntroTime is set above explosiveIntroTime.
-            float temp2 = GetRandomNumber();
-            if (temp2 <= explosiveChance) {
+            float secondRoll = GetRandomNumber();
+            if (secondRoll <= explosiveChance) {
                 return BoxElement.BoxTypes.Exploding;                                                           //If we are within these times we will return this box type based on the random chance
 
             }
@@ -268,10 +268,10 @@ public class SpawnManager : MonoBehaviour {
 
         // Exploding takes 0 to explosiveChance, and wood takes the next woodenSpawn values. For
         // example, 5 and 45 give 0 to 5 exploding and 6 to 50 wood.
-        float temp3 = GetRandomNumber();                                        //Get an extra random number for the explosive box
-        if (temp3 <= explosiveChance) {
+        float thirdRoll = GetRandomNumber();                                        //Get an extra random number for the explosive box
+        if (thirdRoll <= explosiveChance) {
             return BoxElement.BoxTypes.Exploding;
-        } else if (temp3 > explosiveChance && temp3 <= (explosiveChance + woodenSpawn)) {       //If our elapsedtime is greater than our explosive intro time and we are still chanting these times we return either of the boxes based on the random number
+        } else if (thirdRoll > explosiveChance && thirdRoll <= (explosiveChance + woodenSpawn)) {       //If our elapsedtime is greater than our explosive intro time and we are still chanting these times we return either of the boxes based on the random number
             return BoxElement.BoxTypes.Wood;
         }
 
@@ -281,10 +281,10 @@ public class SpawnManager : MonoBehaviour {
 
     public bool GetOnFire() {
 
-        float temp = GetRandomNumber();
+        float roll = GetRandomNumber();
         // The chance comes from elapsedTime directly. At 100 s, 0.05 × 100 = 5, so rolls 0 to 5
         // set fire, about 6 in 100 boxes. From 300 s on it stays at 15.
-        if (temp <= GetChance(fireSpawnMultiplyer, LevelTimer.instance.elapsedTime, fireSpawnMin, fireSpawnMax)) {
+        if (roll <= GetChance(fireSpawnMultiplyer, LevelTimer.instance.elapsedTime, fireSpawnMin, fireSpawnMax)) {
             //Return the fire chance based on a random number and if we are less than the fire ceiling spawn (15)
             return true;
         }
