@@ -52,7 +52,7 @@ public class MainMenuController : MonoBehaviour {
 			gui = GameObject.Find ("EventSystem").GetComponent<GUIElements>();
 		}
 		if(hintPanel == null){
-			hintPanel = (GameObject.Find("panHint"));
+			hintPanel = GameObject.Find("panHint");
 		}
 
 		if (GameSettings.instance.isHintWatched == false) {
@@ -121,7 +121,7 @@ public class MainMenuController : MonoBehaviour {
 
 	public void HeroBorn(){
 		// Clears isBorn after playing, so Update calls this only once per time the flag is set.
-		heroObject.animation.animation.Play ("born");
+		heroObject.animation.Play ("born");
 		isBorn = false;
 		menuAnimator.SetInteger ("Menu", 5);
 

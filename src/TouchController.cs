@@ -56,7 +56,7 @@ public class TouchController : RaycastCharacterInput
         {
 			jumpButtonDown = true;
             joystick.hasJumped = true;
-        }else{}
+        }
 
         if (allowRun && running)
             x *= 2f;
